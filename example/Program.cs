@@ -9,10 +9,13 @@ namespace DrawEngineExample
         public static int Main(string[] args)
         {
             float[] numbers = new float[3];
-            if (args.Length != 3
-                || !float.TryParse(args[0], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[0])
-                || !float.TryParse(args[1], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[1])
-                || !float.TryParse(args[2], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[2]))
+            bool parsed = args.Length == numbers.Length;
+            for (int i = 0; parsed && i < numbers.Length; i++)
+            {
+                parsed = float.TryParse(args[i], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i]);
+            }
+
+            if (!parsed)
             {
                 Console.Error.WriteLine("usage: Example X Y DEGREES");
                 return 1;

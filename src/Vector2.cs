@@ -41,7 +41,14 @@ namespace ZenneVio.RenmeVex.DrawEngine
         public float Y
         {
             get { return m_y; }
-            set { m_y = value; }
+            set
+            {
+                // The cached length, angle and normal were derived from the old Y.
+                m_y = value;
+                m_length = null;
+                m_angle = null;
+                m_normal = null;
+            }
         }
 
         public float Length
@@ -211,6 +218,7 @@ namespace ZenneVio.RenmeVex.DrawEngine
             m.Rotate(angle);
             PointF[] p = new PointF[] {Point};
             m.TransformPoints(p);
+            m.Dispose();
 
             return new Vector2(p[0]);
         }
@@ -238,7 +246,8 @@ namespace ZenneVio.RenmeVex.DrawEngine
             }
             if (vector2 != null)
             {
-                return vector2.Subtract(vector1);
+                // A null left operand counts as zero, so the result is the negated right operand.
+                return vector2.Multiply(-1);
             }
             return null;
         }

@@ -24,7 +24,16 @@ namespace ZenneVio.RenmeVex.DrawEngine.Tests
         [Fact]
         public void LengthIsTheEuclideanNorm()
         {
-            Assert.Equal(5, new Vector2(3, 4).Length, Digits);
+            Vector2 vector = new Vector2(3, 4);
+            Assert.Equal(5, vector.Length, Digits);
+            Assert.NotEqual(0, vector.Angle);
+            Assert.NotNull(vector.Normal);
+
+            // Setting Y drops what was derived from the old Y.
+            vector.Y = 0;
+            Assert.Equal(3, vector.Length, Digits);
+            Assert.Equal(0, vector.Angle, Digits);
+            AssertVector(0, 1, vector.Normal);
         }
 
         [Theory]
@@ -94,7 +103,7 @@ namespace ZenneVio.RenmeVex.DrawEngine.Tests
             Assert.Same(a, a.Add(null));
             Assert.Same(a, a.Subtract(null));
             Assert.Same(a, none + a);
-            Assert.Same(a, none - a);
+            AssertVector(-3, -4, none - a);
             Assert.Null(none + none);
             Assert.Null(none - none);
             Assert.Null(none * 2);
